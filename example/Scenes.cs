@@ -30,7 +30,7 @@ public static class Scenes
 
         BirdControls bird = Sprite("Bird", -5, 0, true).AddComponent<BirdControls>();
         bird.maxSpeed = 0.1f;
-        bird.acceleration = 0.01f;
+        bird.acceleration = 0.012f;
         bird.decceleration = 0.005f;
         bird.upperBounds = 4;
         bird.lowerBounds = -4;
