@@ -33,10 +33,8 @@ public class Controller : MonoBehaviour {
     // Update is called once per frame
     void Update()
     {
-        Color textAlpha = text.color;
-
         // The text moves only while it is still visible, so it stops once its alpha reaches zero.
-        if (textAlpha.a > 0)
+        if (text.color.a > 0)
         {
             tempPosition = text.transform.position;
             tempPosition.x -= textSpeed * Time.deltaTime;
