@@ -32,8 +32,8 @@ static class Play
     internal static Vector3 Position(string name) => Find(name).transform.position;
 }
 
-// One test for each job: the example's scenes run by the stand-in's frame.
-public class JobTests
+// One test for each thing the game does: the example's scenes run by the stand-in's frame.
+public class GameTests
 {
     [Fact]
     public void TitleSlidesInAndUpStartsTheFirstLevel()
@@ -224,7 +224,7 @@ public class JobTests
     }
 }
 
-// The rules and branches that the jobs rest on.
+// The rules and branches that the game's behaviour rests on.
 public class RuleTests
 {
     [Fact]
